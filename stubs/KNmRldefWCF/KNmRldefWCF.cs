@@ -84,9 +84,10 @@ namespace KNmRldefWCF
             if (name == "") missing.Add("user");
             if (password == "") missing.Add("password");
             pDataOUT = null;
-            pStError = missing.Count > 0 ? "Login refused: " + string.Join(" and ", missing) + " missing" : "";
+            pStError = "";
             if (missing.Count > 0)
             {
+                pStError = "Login refused: " + string.Join(" and ", missing) + " missing";
                 return 1;
             }
             user = name;
@@ -204,9 +205,10 @@ namespace KNmRldefWCF
             LoggedIn();
             string provider = Item(pDataIN, 0);
             pDataOUT = null;
-            pStError = provider == "" ? "No provider given" : "";
+            pStError = "";
             if (provider == "")
             {
+                pStError = "No provider given";
                 return 1;
             }
             string[] records = pDataIN.Skip(1).Select(Convert.ToString).ToArray();
