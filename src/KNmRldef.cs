@@ -284,13 +284,13 @@ namespace KNmRldefBD
             {
                 p_data_out = 0;
                 p_txtError = ex.Message;
-                return 0;
+                return 1;
             }
             catch (TimeoutException ex)
             {
                 p_data_out = 0;
                 p_txtError = ex.Message;
-                return 0;
+                return 1;
             }
             catch (Exception ex)
             {
@@ -548,6 +548,10 @@ namespace KNmRldefBD
             g_valueA = valueA;
             g_valueB = valueB;
 
+            if (com != null)
+            {
+                ((global::System.ServiceModel.IClientChannel)com).Abort();
+            }
             com = new KactusDiscovery.ServiceWrapper<ServiceReference.IKNmRldefWCF>(valueA, valueB).Channel;
         }
 

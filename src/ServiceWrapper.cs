@@ -44,6 +44,12 @@ namespace KactusDiscovery
             {
                 IMethodCallMessage call = (IMethodCallMessage)msg;
                 object[] args = call.Args;
+                if (channel == null && call.MethodBase.DeclaringType != typeof(T))
+                {
+                    // Never opened: as a WCF channel in its Created state, there is nothing to close or abort.
+                    object state = call.MethodName == "get_State" ? (object)CommunicationState.Created : null;
+                    return new ReturnMessage(state, args, args.Length, call.LogicalCallContext, call);
+                }
                 try
                 {
                     if (channel == null)

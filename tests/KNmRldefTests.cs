@@ -55,11 +55,11 @@ namespace KNmRldefBD.Tests
         }
 
         [Fact]
-        public void ProgramLogin_without_a_server_returns_0_with_the_connection_error()
+        public void ProgramLogin_without_a_server_returns_1_with_the_connection_error()
         {
             object dataOut;
             string error;
-            Assert.Equal(0, Connect(FreePort()).ProgramLogin(new object[] { "ana", "secreta" }, out dataOut, out error));
+            Assert.Equal(1, Connect(FreePort()).ProgramLogin(new object[] { "ana", "secreta" }, out dataOut, out error));
             Assert.StartsWith("Could not connect to net.tcp://127.0.0.1:", error);
         }
 
