@@ -26,7 +26,7 @@ namespace KNmRldefBD
         {
             try
             {
-                object __Result = com.AS_ApplyUpdates(ProviderName, Delta, (int) MaxErrors, out ErrorCount, ref OwnerData);
+                object __Result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
                 if (__Result == null)
                 {
                     return global::System.DBNull.Value;
@@ -45,7 +45,7 @@ namespace KNmRldefBD
             catch (global::System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
-                object __Result = com.AS_ApplyUpdates(ProviderName, Delta, (int)MaxErrors, out ErrorCount, ref OwnerData);
+                object __Result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
                 if (__Result == null)
                 {
                     return global::System.DBNull.Value;
@@ -58,7 +58,7 @@ namespace KNmRldefBD
             catch (TimeoutException)
             {
                 InicializaServer();
-                object __Result = com.AS_ApplyUpdates(ProviderName, Delta, (int)MaxErrors, out ErrorCount, ref OwnerData);
+                object __Result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
                 if (__Result == null)
                 {
                     return global::System.DBNull.Value;
@@ -572,7 +572,7 @@ namespace KNmRldefBD
                 else
                 {
                     // De lo contrario, se debe cerrar el canal.
-                    ((global::System.ServiceModel.ICommunicationObject)((global::System.ServiceModel.IClientChannel)this.com)).Close();
+                    ((global::System.ServiceModel.IClientChannel)this.com).Close();
                 }
             }
         }
