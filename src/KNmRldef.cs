@@ -417,8 +417,7 @@ namespace KNmRldefBD
             {
                 object[] pDataIN_;
                 pDataIN_ = (object[])pDataIN;
-                int __Result = com.GenerarRMT(pDataIN_);
-                return __Result;
+                return com.GenerarRMT(pDataIN_);
             }
             catch (global::System.ServiceModel.FaultException ex)
             {
